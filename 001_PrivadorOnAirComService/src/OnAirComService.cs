@@ -108,7 +108,10 @@ namespace Privador.OnAirComService
         {
             try
             {
-                Type type = Marshal.GetTypeFromCLSID(new Guid("F392FA1B-1348-4AAD-8A0E-F1B0FFE6A893"));
+                Guid clsid = new Guid("F392FA1B-1348-4AAD-8A0E-F1B0FFE6A893");
+                // Where there is no COM (Mono), the class carrying that CLSID is taken from the library.
+                Type type = Type.GetType("Mono.Runtime") == null ? Marshal.GetTypeFromCLSID(clsid)
+                    : typeof(ISLMSConnection).Assembly.GetTypes().First(t => t.IsClass && t.GUID == clsid);
                 SLMessageQueue2Lib.ISLMSConnection connection = (SLMessageQueue2Lib.ISLMSConnection)Activator.CreateInstance(type);
                 SLMessageQueue2Lib.SLMSErrorCode mscode = SLMSErrorCode.mcUnknown;
                 int resultCode = 0;
@@ -261,12 +264,12 @@ namespace Privador.OnAirComService
             if (queue != null)
             {
                 // Only the given queue is released. The base queue field is left as it is.
-                Marshal.ReleaseComObject(queue);
+                if (Marshal.IsComObject(queue)) Marshal.ReleaseComObject(queue);
                 return;
             }
             if (_queue != null)
             {
-                Marshal.ReleaseComObject(_queue);
+                if (Marshal.IsComObject(_queue)) Marshal.ReleaseComObject(_queue);
                 _queue = null;
             }
         }

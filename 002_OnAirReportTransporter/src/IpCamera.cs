@@ -18,6 +18,12 @@ namespace OnAirReportTransporter
         /// Milliseconds, used until Init succeeds.
         /// </summary>
         private int _timeout = 1000;
+
+        /// <summary>
+        /// When set, an https camera's certificate is accepted whatever it is.
+        /// </summary>
+        public bool IgnoreSsl { get; set; }
+
         public IpCamera()
         {
         }
@@ -33,6 +39,7 @@ namespace OnAirReportTransporter
                     req.Method = WebRequestMethods.Http.Get;
                     req.Credentials = _credential;
                     req.Timeout = _timeout;
+                    if (IgnoreSsl) req.ServerCertificateValidationCallback = (s, c, ch, e) => true;
                     Bitmap imgB;
                     // The bitmap is built while the response is open and is not tied to it after
                     // disposal.
@@ -91,6 +98,7 @@ namespace OnAirReportTransporter
                 req.Method = WebRequestMethods.Http.Get;
                 req.Credentials = _credential;
                 req.Timeout = _timeout;
+                if (IgnoreSsl) req.ServerCertificateValidationCallback = (s, c, ch, e) => true;
                 using (var res = (HttpWebResponse)req.GetResponse())
                 {
                     return res.StatusCode == HttpStatusCode.OK;

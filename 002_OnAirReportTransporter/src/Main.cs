@@ -107,7 +107,7 @@ namespace OnAirReportTransporter
             else
                 _appSettings.LoadConfigFile();
 
-            _camera = new CameraManager(_appSettings.CameraType);
+            _camera = new CameraManager(_appSettings.CameraType, _appSettings.IgnoreSSL);
             StartBtn.Enabled = _appSettings.IsSetConfig();
             _comRequests.ChangeOnAir(_appSettings.OnAir);
             // The window title carries the instance suffix. CheckOtherProcesses builds the same

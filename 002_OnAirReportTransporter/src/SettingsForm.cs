@@ -155,10 +155,7 @@ namespace OnAirReportTransporter
     private void SaveBtn_Click(object sender, EventArgs e)
     {
       _appSettings.ReportsFolder   = reportsFolder.Text;
-      // The timeout control allows at most 60000, which is above Int16.MaxValue (32767). ToInt16
-      // throws OverflowException for any value over that, and 60000 is also the designer's default
-      // value.
-      _appSettings.TimeoutFtp      = System.Convert.ToInt16(timeout.Value);
+      _appSettings.TimeoutFtp      = System.Convert.ToInt32(timeout.Value);
       _appSettings.AfterConnTimeout = System.Convert.ToInt16(afterConnTimeout.Value);
       _appSettings.UploadServer    = reportsUri.Text;
       _appSettings.SnapshotOffset  = (int)snapshotOffset.Value;
@@ -224,7 +221,7 @@ namespace OnAirReportTransporter
 
     private void CheckServer_Click(object sender, EventArgs e)
     {
-      var ftp = new FtpManager(reportsUri.Text, System.Convert.ToInt16(timeout.Value), IsPosix.Checked, (int)afterConnTimeout.Value);
+      var ftp = new FtpManager(reportsUri.Text, System.Convert.ToInt32(timeout.Value), IsPosix.Checked, (int)afterConnTimeout.Value);
       if (ftp.IsALive(FtpErrorHandler))
       {
         MessageBox.Show("Correct URI", "Correct",
