@@ -96,7 +96,7 @@ namespace OnAirReportTransporter
         {
             try
             {
-                using (ftpRequest(file, WebRequestMethods.Ftp.GetFileSize).GetResponse())
+                using (ftpRequest(file, WebRequestMethods.Ftp.GetDateTimestamp).GetResponse())
                 {
                     return true;
                 }
