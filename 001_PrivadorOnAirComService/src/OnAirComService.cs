@@ -264,12 +264,12 @@ namespace Privador.OnAirComService
             if (queue != null)
             {
                 // Only the given queue is released. The base queue field is left as it is.
-                if (Marshal.IsComObject(queue)) Marshal.ReleaseComObject(queue);
+                if (Marshal.IsComObject(queue)) Marshal.ReleaseComObject(queue); else (queue as IDisposable)?.Dispose();
                 return;
             }
             if (_queue != null)
             {
-                if (Marshal.IsComObject(_queue)) Marshal.ReleaseComObject(_queue);
+                if (Marshal.IsComObject(_queue)) Marshal.ReleaseComObject(_queue); else (_queue as IDisposable)?.Dispose();
                 _queue = null;
             }
         }

@@ -2,8 +2,8 @@
 // which can't be had here (and Mono has no COM). It holds only what OnAirComService.cs calls.
 // The queues live in this process and really carry messages: a message sent to a named queue
 // lands there, and one sent to FDOnAir1..FDOnAir10 goes to the playout stand-in (PlayoutStandIn).
-// A queue's name is taken while the queue is alive; a queue that is no longer referenced frees
-// its name, since queues are not released under Mono.
+// A queue's name is taken until the queue is released (Dispose, as the library releases what is
+// not a COM object) or no longer referenced.
 using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
@@ -40,14 +40,14 @@ namespace SLMessageQueue2Lib
 
         public void CreateQueue(out SLMSErrorCode mscode, out int resultCode, string queueName, int hWnd, int notifyCmd, int reserved1, int reserved2, out object queue)
         {
+            if (Find(queueName) != null)
+            {
+                // Queues that nobody holds any more give their names back.
+                GC.Collect();
+                GC.WaitForPendingFinalizers();
+            }
             lock (Queues)
             {
-                if (Find(queueName) != null)
-                {
-                    // Queues that nobody holds any more give their names back.
-                    GC.Collect();
-                    GC.WaitForPendingFinalizers();
-                }
                 if (Find(queueName) != null)
                 {
                     mscode = SLMSErrorCode.mcUnknown;
@@ -63,6 +63,14 @@ namespace SLMessageQueue2Lib
             }
         }
 
+        internal static void Release(SLMSQueue queue)
+        {
+            lock (Queues)
+            {
+                if (Find(queue.Name) == queue) Queues.Remove(queue.Name);
+            }
+        }
+
         internal static SLMSQueue Find(string queueName)
         {
             lock (Queues)
@@ -72,7 +80,7 @@ namespace SLMessageQueue2Lib
         }
     }
 
-    public class SLMSQueue : ISLMSQueue
+    public class SLMSQueue : ISLMSQueue, IDisposable
     {
         class Message
         {
@@ -88,6 +96,14 @@ namespace SLMessageQueue2Lib
         }
 
         public string Name { get; }
+
+        /// <summary>
+        /// Releases the queue's name (where there is no COM, the library releases a queue so).
+        /// </summary>
+        public void Dispose()
+        {
+            SLMSConnection.Release(this);
+        }
 
         public void SendMessage(out SLMSErrorCode mscode, out int resultCode, int messId, int replyTo, int flags, string machine, string queueName, string subject, string body)
         {

@@ -57,6 +57,7 @@ namespace OnAirReportTransporter.Tests
             Answer("Program is working", "Yes");
             main.Close();
             Assert.True(main.IsDisposed);
+            foreach (var timer in Get<System.Collections.Generic.Dictionary<string, Timer>>(main, "_timers").Values) timer.Stop();
             Assert.Contains("-> Start", File.ReadAllText("logs/" + DateTime.Today.ToString("yyyyMMdd") + "_log.txt"));
         }
     }

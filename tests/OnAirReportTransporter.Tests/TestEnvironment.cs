@@ -101,15 +101,22 @@ namespace OnAirReportTransporter.Tests
         /// <summary>
         /// Acts on the next window with that title (a message box or dialog) once it is shown.
         /// </summary>
+        static readonly System.Runtime.CompilerServices.ConditionalWeakTable<Form, object> Handled = new System.Runtime.CompilerServices.ConditionalWeakTable<Form, object>();
+
         public static void WhenShown(string title, Action<Form> act)
         {
             var timer = new System.Windows.Forms.Timer { Interval = 100 };
+            Form acted = null;
             timer.Tick += (s, e) =>
             {
-                var form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == title && f.Visible);
-                if (form == null) return;
-                timer.Stop();
-                act(form);
+                // Goes on ticking until the window is gone: Mono's modal loop ends only on a
+                // message that comes after the close.
+                if (acted != null && !acted.Visible) timer.Stop();
+                if (acted != null) return;
+                acted = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == title && f.Visible && !Handled.TryGetValue(f, out _));
+                if (acted == null) return;
+                Handled.Add(acted, null);
+                act(acted);
             };
             timer.Start();
         }
