@@ -20,12 +20,12 @@ namespace OnAirReportTransporter
         {
             Text = "OnAirReportTransporter :: Check image";
             StartPosition = FormStartPosition.CenterParent;
+            ClientSize = new Size(Math.Max(width, 320), Math.Max(height, 240) + status.Height);
             status.Dock = DockStyle.Top;
             picture.Dock = DockStyle.Fill;
             picture.SizeMode = PictureBoxSizeMode.Zoom;
             Controls.Add(picture);
             Controls.Add(status);
-            ClientSize = new Size(Math.Max(width, 320), Math.Max(height, 240) + status.Height);
 
             Image frame = GetFrame(camera, cameraType, ignoreSsl, timeout);
             Image snapshot = ImageService.ResizeImage(frame, new Size(width, height));
@@ -35,7 +35,8 @@ namespace OnAirReportTransporter
             string file = Path.GetTempFileName();
             if (ImageService.SaveJpg(snapshot, file, quality))
             {
-                picture.Image = Image.FromStream(new MemoryStream(File.ReadAllBytes(file)));
+                // A decoded copy: Mono leaves a JPEG read from a stream unpainted on first show.
+                picture.Image = new Bitmap(Image.FromStream(new MemoryStream(File.ReadAllBytes(file))));
                 status.Text = string.Format("{0} x {1}, quality {2}", width, height, quality);
             }
             else
