@@ -29,7 +29,7 @@ namespace OnAirReportTransporter
 
             Image frame = GetFrame(camera, cameraType, ignoreSsl, timeout);
             Image snapshot = ImageService.ResizeImage(frame, new Size(width, height));
-            if (snapshot != null && addText)
+            if (addText)
                 snapshot = ImageService.AddTextIntoImage(snapshot, text, fontSize, padding, direction);
 
             string file = Path.GetTempFileName();

@@ -51,6 +51,14 @@ namespace OnAirReportTransporter
         }
 
         /// <summary>
+        /// URI файла в базовой директории FTP-сервера
+        /// </summary>
+        private Uri fileUri(string name)
+        {
+            return new Uri($"{_uri.AbsoluteUri.TrimEnd('/')}/{name}");
+        }
+
+        /// <summary>
         /// Список имён в базовой директории FTP-сервера
         /// </summary>
         private List<string> listDirectory()
@@ -118,7 +126,7 @@ namespace OnAirReportTransporter
             try
             {
                 // The same "<Guid>.tmp" name in the base directory as SLSftpClient uses.
-                var uploadingFile = new Uri($"{_uri.AbsoluteUri.TrimEnd('/')}/{Guid.NewGuid()}.tmp");
+                var uploadingFile = fileUri($"{Guid.NewGuid()}.tmp");
                 var request = ftpRequest(uploadingFile, WebRequestMethods.Ftp.UploadFile);
                 using (var filestream = new FileStream(filePath, FileMode.Open, FileAccess.Read))
                 using (var requestStream = request.GetRequestStream())
@@ -197,7 +205,7 @@ namespace OnAirReportTransporter
                 var tmpFiles = new List<Uri>();
                 foreach (var name in listDirectory())
                     if (name.EndsWith(".tmp"))
-                        tmpFiles.Add(new Uri($"{_uri.AbsoluteUri.TrimEnd('/')}/{name}"));
+                        tmpFiles.Add(fileUri(name));
                 return tmpFiles.ToArray();
             }
             catch { return new Uri[] { }; }
