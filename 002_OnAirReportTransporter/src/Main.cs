@@ -209,14 +209,17 @@ namespace OnAirReportTransporter
                         !_appSettings.PassedSettings["onAir"]);
                 }
 
-                // Before the form has loaded, Start is deferred to the Load event.
+                // Before the form has loaded, Start is deferred to the Load event. Mono raises Load
+                // again each time the handle is re-created (ShowInTaskbar), so this runs only on the
+                // first, which comes before the constructor's handler sets _isLoaded.
                 if (_isLoaded)
                     Start();
                 else
                 {
                     Load += (s, e) =>
                     {
-                        Start();
+                        if (!_isLoaded)
+                            Start();
                     };
                 }
             }

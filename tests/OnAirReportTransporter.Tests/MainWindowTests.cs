@@ -9,12 +9,13 @@ namespace OnAirReportTransporter.Tests
     public class MainWindowTests
     {
         [Fact]
-        public void OpensWithIconAndInstanceTitle_MinimisesIntoTray_Logs()
+        public void OpensWithIconAndInstanceTitle_AutostartsOnLoad_StoppedStaysStoppedThroughTray_Logs()
         {
             NewWorkDir();
             WriteSchedule(3, false, 5, 30);
             var settings = SaveWorkingSettings();
             settings.OnAir = "FDOnAir3";
+            settings.AutoStart = true;
             settings.Save();
 
             using (var main = new Main())
@@ -23,6 +24,9 @@ namespace OnAirReportTransporter.Tests
                 Assert.Equal("#3: OnAirReportTransporter", main.Text);
                 Assert.NotNull(main.Icon);
                 Assert.NotNull(Get<NotifyIcon>(main, "notifyIcon").Icon);
+                var start = Get<Button>(main, "StartBtn");
+                Assert.Equal("Stop", start.Text);
+                start.PerformClick();
 
                 main.WindowState = FormWindowState.Minimized;
                 Assert.True(Pump(3000, () => !main.ShowInTaskbar));
@@ -32,6 +36,8 @@ namespace OnAirReportTransporter.Tests
                 Assert.Equal(FormWindowState.Normal, main.WindowState);
                 Assert.True(main.ShowInTaskbar);
                 Assert.False(Get<NotifyIcon>(main, "notifyIcon").Visible);
+                Pump(1000);
+                Assert.Equal("Start", start.Text);
             }
             string log = File.ReadAllText("logs/" + DateTime.Today.ToString("yyyyMMdd") + "_log.txt");
             Assert.Contains("-> Stop", log);
