@@ -264,14 +264,25 @@ namespace Privador.OnAirComService
             if (queue != null)
             {
                 // Only the given queue is released. The base queue field is left as it is.
-                if (Marshal.IsComObject(queue)) Marshal.ReleaseComObject(queue); else (queue as IDisposable)?.Dispose();
+                Release(queue);
                 return;
             }
             if (_queue != null)
             {
-                if (Marshal.IsComObject(_queue)) Marshal.ReleaseComObject(_queue); else (_queue as IDisposable)?.Dispose();
+                Release(_queue);
                 _queue = null;
             }
+        }
+
+        /// <summary>
+        /// A COM queue is released through COM; where there is no COM (Mono), the queue is disposed.
+        /// </summary>
+        static void Release(ISLMSQueue queue)
+        {
+            if (Marshal.IsComObject(queue))
+                Marshal.ReleaseComObject(queue);
+            else
+                (queue as IDisposable)?.Dispose();
         }
 
         ~ComRequestsService()
