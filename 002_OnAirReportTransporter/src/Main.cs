@@ -32,6 +32,10 @@ namespace OnAirReportTransporter
         /// </summary>
         readonly private Queue<ScheduleTask> _snapshotsTasks = new Queue<ScheduleTask>();
         /// <summary>
+        /// Counts Stop calls, so a snapshot delay started before the last Stop knows it is stale.
+        /// </summary>
+        private int _stops;
+        /// <summary>
         /// Holds the running upload pass so the next tick can wait for it instead of starting a
         /// second one.
         /// </summary>
@@ -254,8 +258,9 @@ namespace OnAirReportTransporter
 
         private void Stop()
         {
-            // Clearing the queue makes any pending snapshot delay find it empty and return without
-            // shooting.
+            // Clearing the queue and counting the stop make any pending snapshot delay return
+            // without shooting, even once Start has queued new tasks.
+            _stops++;
             _snapshotsTasks.Clear();
             _camera.Stop();
             _scheduleState.ClearAll();
@@ -304,11 +309,12 @@ namespace OnAirReportTransporter
                 return;
             }
             _snapshotsTasks.Enqueue(currTask);
+            int stops = _stops;
 
             Task.Delay(wait).ContinueWith((t) =>
             {
-                // The queue is empty after Stop has cleared it.
-                if(_snapshotsTasks.Count == 0)
+                // A Stop since this delay began cleared its entry; the queue may hold a new run's.
+                if(stops != _stops || _snapshotsTasks.Count == 0)
                     return;
                 ScheduleTask actual = _scheduleState.CurrentTask;
                 ScheduleTask mustBe = _snapshotsTasks.Dequeue();

@@ -65,7 +65,12 @@ namespace OnAirReportTransporter.Tests
             using (var main = new Main())
             {
                 main.Show();
-                WriteSchedule(1, false, 6, 3, 9, 15);
+                WriteSchedule(1, false, 6, 5, 11, 17);
+                Get<Button>(main, "StartBtn").PerformClick();
+                string log() => File.ReadAllText("logs/" + today + "_log.txt");
+                // A Stop and Start once clip1's delay runs: that delay must not shoot for the new run.
+                Assert.True(Pump(3000, () => log().Contains("Find new movie")));
+                Get<Button>(main, "StartBtn").PerformClick();
                 Get<Button>(main, "StartBtn").PerformClick();
                 Assert.True(Pump(10000, () => File.Exists("temp/Block1_clip1_Studio.jpg") && File.Exists("temp/FDOnAir1_" + today + "_rc.PlayReport")));
                 using (var snapshot = Image.FromFile(Path.GetFullPath("temp/Block1_clip1_Studio.jpg")))
@@ -75,7 +80,6 @@ namespace OnAirReportTransporter.Tests
                 var silent = new CameraManager(CameraTypes.IP);
                 silent.Init("http://127.0.0.1:1/x.jpg", 1000);
                 typeof(Main).GetField("_camera", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(main, silent);
-                string log() => File.ReadAllText("logs/" + today + "_log.txt");
                 Assert.True(Pump(12000, () => log().Contains("Can't save snapshot. Snapshot - Block1_clip2_Studio")));
                 Assert.False(File.Exists("temp/Block1_clip2_Studio.jpg"));
 
