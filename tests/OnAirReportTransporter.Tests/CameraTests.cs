@@ -68,7 +68,7 @@ namespace OnAirReportTransporter.Tests
                 WriteSchedule(1, false, 6, 5, 11, 17);
                 Get<Button>(main, "StartBtn").PerformClick();
                 string log() => File.ReadAllText("logs/" + today + "_log.txt");
-                // A Stop and Start once clip1's delay runs: that delay must not shoot for the new run.
+                // A Stop and Start while clip1's delay is pending: that delay must not shoot for the new run.
                 Assert.True(Pump(3000, () => log().Contains("Find new movie")));
                 Get<Button>(main, "StartBtn").PerformClick();
                 Get<Button>(main, "StartBtn").PerformClick();
