@@ -541,17 +541,17 @@ namespace OnAirReportTransporter
 
                     if (uploadFile != null)
                     {
-                        bool fileDeleted = false;
+                        bool fileDeleted = true;
 
                         if (ftp.FileExists(uriOnServer))
                             fileDeleted = ftp.DeleteFile(uriOnServer);
 
-                        if (fileDeleted)
+                        if (!fileDeleted)
                             LogManager.Write(fileName + " all ready exists on server and no deleted.");
 
                         // The local file is deleted only after the rename succeeds; otherwise it
                         // stays in temp and is retried on the next tick.
-                        if (!fileDeleted && ftp.RenameFile(uploadFile, fileName))
+                        if (fileDeleted && ftp.RenameFile(uploadFile, fileName))
                             File.Delete(file);
                     }
                     // Removes the unique-named copy left on the server when the rename did not

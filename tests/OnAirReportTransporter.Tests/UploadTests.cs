@@ -16,13 +16,16 @@ namespace OnAirReportTransporter.Tests
         [Theory]
         [InlineData("ftp")]
         [InlineData("sftp")]
-        public void ProgramStart_UploadsTempFilesUnderTheirNames_AndRemovesLeftoverTmpFiles(string scheme)
+        public void ProgramStart_UploadsTempFilesUnderTheirNames_ReplacingOlderCopies_AndRemovesLeftoverTmpFiles(string scheme)
         {
             NewWorkDir();
             string uri = Server(scheme, out string folder);
             SaveWorkingSettings(uri);
             string name = "Block1_clip1_" + Guid.NewGuid().ToString("N") + ".jpg";
             File.WriteAllText(Path.Combine("temp", name), "snapshot");
+            string report = "FDOnAir1_" + Guid.NewGuid().ToString("N") + ".PlayReport";
+            File.WriteAllText(Path.Combine("temp", report), "new report");
+            File.WriteAllText(Path.Combine(folder, report), "old report");
             File.WriteAllText(Path.Combine(folder, Guid.NewGuid() + ".tmp"), "left over");
 
             using (new Main())
@@ -31,6 +34,7 @@ namespace OnAirReportTransporter.Tests
                     && !Directory.EnumerateFiles(folder, "*.tmp").Any()));
             }
             Assert.Equal("snapshot", File.ReadAllText(Path.Combine(folder, name)));
+            Assert.Equal("new report", File.ReadAllText(Path.Combine(folder, report)));
         }
 
         [Theory]
