@@ -28,7 +28,8 @@ namespace OnAirReportTransporter
 
         /// <summary>
         /// Holds one entry per pending delayed snapshot. Each delay continuation dequeues one
-        /// entry, so tasks are paired with delays only when delays expire in enqueue order.
+        /// entry, so tasks are paired with delays only when delays expire in enqueue order. Those
+        /// continuations run on pool threads, so the queue is used only under its own lock.
         /// </summary>
         readonly private Queue<ScheduleTask> _snapshotsTasks = new Queue<ScheduleTask>();
         /// <summary>
@@ -260,8 +261,11 @@ namespace OnAirReportTransporter
         {
             // Clearing the queue and counting the stop make any pending snapshot delay return
             // without shooting, even once Start has queued new tasks.
-            _stops++;
-            _snapshotsTasks.Clear();
+            lock (_snapshotsTasks)
+            {
+                _stops++;
+                _snapshotsTasks.Clear();
+            }
             _camera.Stop();
             _scheduleState.ClearAll();
             scheduleTable.Rows.Clear();
@@ -308,16 +312,22 @@ namespace OnAirReportTransporter
                 _scheduleState.RemoveTaskFromComputedSchedule(currTask);
                 return;
             }
-            _snapshotsTasks.Enqueue(currTask);
+            lock (_snapshotsTasks)
+                _snapshotsTasks.Enqueue(currTask);
             int stops = _stops;
 
             Task.Delay(wait).ContinueWith((t) =>
             {
-                // A Stop since this delay began cleared its entry; the queue may hold a new run's.
-                if(stops != _stops || _snapshotsTasks.Count == 0)
-                    return;
-                ScheduleTask actual = _scheduleState.CurrentTask;
-                ScheduleTask mustBe = _snapshotsTasks.Dequeue();
+                ScheduleTask actual, mustBe;
+                lock (_snapshotsTasks)
+                {
+                    // A Stop since this delay began cleared its entry; the queue may hold a new
+                    // run's.
+                    if(stops != _stops || _snapshotsTasks.Count == 0)
+                        return;
+                    actual = _scheduleState.CurrentTask;
+                    mustBe = _snapshotsTasks.Dequeue();
+                }
 
                 // With an offset of 0 or 1 the shot lands on the start second. The schedule is
                 // polled once per second, so CurrentTask may still hold the previous item; a
@@ -338,7 +348,7 @@ namespace OnAirReportTransporter
                     else
                     {
                         LogManager.Write("Can't save snapshot. Snapshot - " + fileName);
-                        _scheduleState.RemoveTaskFromComputedSchedule(mustBe);
+                        BeginInvoke((Action)(() => _scheduleState.RemoveTaskFromComputedSchedule(mustBe)));
                     }
 
                 }
@@ -348,8 +358,8 @@ namespace OnAirReportTransporter
                         "Can't make snapshot.\nCurrent task- {0}.\nMust be task - {1}",
                         actual, mustBe));
                     // Tasks that are mismatched or fail to save are removed from the computed
-                    // schedule.
-                    _scheduleState.RemoveTaskFromComputedSchedule(mustBe);
+                    // schedule, on the UI thread that Refresh changes it on.
+                    BeginInvoke((Action)(() => _scheduleState.RemoveTaskFromComputedSchedule(mustBe)));
                 }
 
                 t.Dispose();
