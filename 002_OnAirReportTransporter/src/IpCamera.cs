@@ -41,13 +41,14 @@ namespace OnAirReportTransporter
                     req.Timeout = _timeout;
                     if (IgnoreSsl) req.ServerCertificateValidationCallback = (s, c, ch, e) => true;
                     Bitmap imgB;
-                    // The bitmap is built while the response is open and is not tied to it after
-                    // disposal.
+                    // A bitmap read from a stream needs that stream for its whole life, so a copy
+                    // is returned that is not tied to the response disposed here.
                     using (var res = (HttpWebResponse)req.GetResponse())
                     {
                         using (var resStream = res.GetResponseStream())
+                        using (var streamImg = new Bitmap(resStream))
                         {
-                            imgB = new Bitmap(resStream);
+                            imgB = new Bitmap(streamImg);
                         }
                     }
                     return imgB;

@@ -432,7 +432,10 @@ namespace OnAirReportTransporter
                     _appSettings.FontSize, _appSettings.TextPadding, _appSettings.TextDirection);
             }
 
-            return ImageService.SaveJpg(resizedImg, name, _appSettings.ImageQuality);
+            bool saved = ImageService.SaveJpg(resizedImg, name, _appSettings.ImageQuality);
+            img?.Dispose();
+            resizedImg?.Dispose();
+            return saved;
         }
 
 
