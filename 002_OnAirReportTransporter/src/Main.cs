@@ -606,6 +606,7 @@ namespace OnAirReportTransporter
         {
             SettingsForm settings = new SettingsForm(_appSettings);
             settings.ShowDialog();
+            settings.Dispose();
 
             // Settings are reread after the dialog closes, whatever it returned.
             ApplyCurrentSettings();

@@ -217,6 +217,7 @@ namespace OnAirReportTransporter
         _appSettings.ReportsFolder = fBrowser.SelectedPath;
         reportsFolder.Text = _appSettings.ReportsFolder;
       }
+      fBrowser.Dispose();
     }
 
     private void CheckServer_Click(object sender, EventArgs e)
@@ -294,6 +295,7 @@ namespace OnAirReportTransporter
         textDirection.Text);
       
       check.ShowDialog();
+      check.Dispose();
     }
 
     private void CameraType_SelectedIndexChanged(object sender, EventArgs e)
