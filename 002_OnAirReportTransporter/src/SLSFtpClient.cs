@@ -56,11 +56,12 @@ namespace OnAirReportTransporter
             // connection.
             var connInfo = new ConnectionInfo(_uri.Host, _uri.Port, _credential.UserName, 
                 new PasswordAuthenticationMethod(_credential.UserName, _credential.Password));
+            SftpClient sftpClient = null;
             try
             {
                 // A client passed in is reused for the second attempt instead of creating a new
                 // one.
-                var sftpClient = extSftpClient is null?
+                sftpClient = extSftpClient is null?
                     new SftpClient(connInfo) : extSftpClient;
                 sftpClient.OperationTimeout = TimeSpan.FromMilliseconds(_timeout);
                 sftpClient.Connect();
@@ -74,11 +75,16 @@ namespace OnAirReportTransporter
                 if (extSftpClient is null)
                 {
                     // то попытаться подключиться заново
-                    sftpConnect(sftpClient);
+                    return sftpConnect(sftpClient);
                 }
                 throw new Exception("Can not connect to SFTP-server");
             }
-            catch (Exception e) { throw new Exception(e.Message); }
+            catch (Exception e)
+            {
+                // The client made here is handed to no caller, so it is released here.
+                if (extSftpClient is null) sftpClient?.Dispose();
+                throw new Exception(e.Message);
+            }
         }
 
         /// <summary>
