@@ -55,7 +55,7 @@ namespace Privador.OnAirComService
                 String destination = String.Format("FDOnAir{0}", i + 1);
                 // All ten probes share the same message id, and the id is advanced only once for
                 // the batch.
-                queues[i].SendMessage(out var mscode, out var resultCode, _messId, 0, 0, _computerName, destination, _subject, "Shedule.ActiveShedule");
+                queues[i]?.SendMessage(out var mscode, out var resultCode, _messId, 0, 0, _computerName, destination, _subject, "Shedule.ActiveShedule");
             }
 
             _messId++;
@@ -69,6 +69,8 @@ namespace Privador.OnAirComService
                 var task = new Action<object>((obj) =>
                 {
                     var _i = (int)obj;
+                    // A probe whose queue could not be created has nothing to wait on or release.
+                    if (queues[_i] == null) return;
 
                     string OnAirName = String.Format("FDOnAir{0}", _i + 1);
                     // The id used in the probe is _messId - 1 because _messId was incremented once
@@ -440,6 +442,7 @@ namespace Privador.OnAirComService
 
                 return ;
             }
+            _activeScheduleError = 0;
 
             // A paused schedule, or one whose pause state could not be read, stops the cycle here.
             if (CheckSchedulePause()) return ;

@@ -78,6 +78,10 @@ namespace OnAirReportTransporter.Tests
             var service = new ComRequestsService();
             for (int i = 0; i < 3; i++)
                 Assert.Equal(new[] { "FDOnAir10", "FDOnAir2" }, service.AvailableOnAirs().OrderBy(n => n));
+            // With every queue name held by other clients no probe can go out, and none is found.
+            var holders = Enumerable.Range(0, 15).Select(_ => new ComRequestsService()).ToList();
+            Assert.Empty(service.AvailableOnAirs());
+            GC.KeepAlive(holders);
         }
 
         [Fact]
