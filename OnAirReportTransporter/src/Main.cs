@@ -293,13 +293,12 @@ namespace OnAirReportTransporter
         private void SetNextSnapshot()
         {
             ScheduleTask currTask = _scheduleState.NextTask;
-            // Despite the name, this holds the duration in whole seconds.
-            int min = Convert.ToInt32(TimeSpan.Parse(currTask.Duration).TotalSeconds);
+            int durationSeconds = Convert.ToInt32(TimeSpan.Parse(currTask.Duration).TotalSeconds);
             int offset;
             // With an offset of 10, a 00:00:08 item is shot 4 s after its start and a 00:05:00
             // item 10 s after its start.
-            if (min <= _appSettings.SnapshotOffset)
-                offset = min / 2;
+            if (durationSeconds <= _appSettings.SnapshotOffset)
+                offset = durationSeconds / 2;
             else
                 offset = _appSettings.SnapshotOffset;
 
