@@ -117,8 +117,7 @@ namespace OnAirReportTransporter
             _comRequests.ChangeOnAir(_appSettings.OnAir);
             // The window title carries the instance suffix. CheckOtherProcesses builds the same
             // string to detect another copy for this instance.
-            string tmp = _appSettings.OnAir.Replace("FDOnAir", "");
-            Text = "#" + tmp + ": OnAirReportTransporter";
+            Text = "#" + _appSettings.OnAir.Replace("FDOnAir", "") + ": OnAirReportTransporter";
             CheckOtherProcesses();
 
             Cursor = Cursors.Default;
@@ -131,8 +130,7 @@ namespace OnAirReportTransporter
         /// </summary>
         private void CheckOtherProcesses()
         {
-            string tmp = _appSettings.OnAir.Replace("FDOnAir", "");
-            string txt = "#" + tmp + ": OnAirReportTransporter";
+            string txt = "#" + _appSettings.OnAir.Replace("FDOnAir", "") + ": OnAirReportTransporter";
             Process current = Process.GetCurrentProcess();
             foreach (Process p in Process.GetProcessesByName(current.ProcessName))
             {

@@ -60,7 +60,7 @@ namespace OnAirReportTransporter
 
       FillCamera(_appSettings.CameraType);
 
-      timeStampReports.Value = System.Convert.ToInt32(_appSettings.ReportsInterval);
+      timeStampReports.Value = _appSettings.ReportsInterval;
       imageWidth.Value       = _appSettings.ImageSize.Width;
       imageHeight.Value      = _appSettings.ImageSize.Height;
       // Quality is matched as text against the fixed "100".."0" items in steps of 5. A stored
