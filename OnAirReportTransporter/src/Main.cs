@@ -583,7 +583,7 @@ namespace OnAirReportTransporter
         /// Minimising hides the taskbar button and shows the tray icon; double-clicking the icon
         /// restores the window.
         /// </summary>
-        private void Form1_Resize(object sender, EventArgs e)
+        private void Main_Resize(object sender, EventArgs e)
         {
             if (WindowState == FormWindowState.Minimized)
             {

@@ -191,7 +191,7 @@ namespace OnAirReportTransporter
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "OnAir report transporter";
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.Main_FormClosing);
-            this.Resize += new System.EventHandler(this.Form1_Resize);
+            this.Resize += new System.EventHandler(this.Main_Resize);
             this.pannel.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this.scheduleTable)).EndInit();
             this.ResumeLayout(false);
